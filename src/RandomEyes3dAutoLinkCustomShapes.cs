@@ -45,6 +45,7 @@ namespace CrazyMinnow.SALSA.PlayMaker
             randomEyesObj = Fsm.GetOwnerDefaultTarget(gameObject);
             randomEyes = randomEyesObj.GetComponents<RandomEyes3D>();
             salsaObj = excludeSalsaShapes.Value;
+            salsa = null;
             // The Salsa3D lookup runs only when an object is linked.
             if(salsaObj)
             {

@@ -170,6 +170,14 @@ public class ActionTests
 	{
 		RandomEyes3D eyes = AutoLinked(true, true);
 		Assert.Equal(new[] { "Smile" }, eyes.customShapes.ConvertAll(s => s.shapeName));
+
+		// Entered again with no object linked, the mouth shapes of the earlier Salsa3D are linked.
+		Salsa3D salsa = Owner<Salsa3D>();
+		salsa.mouthShapes.Add("MouthOpen");
+		RandomEyes3dAutoLinkCustomShapes action = Enter<RandomEyes3dAutoLinkCustomShapes>(eyes.gameObject, a => a.excludeSalsaShapes = salsa.gameObject);
+		action.excludeSalsaShapes = new FsmGameObject();
+		action.OnEnter();
+		Assert.Equal(new[] { "Smile", "MouthOpen" }, eyes.customShapes.ConvertAll(s => s.shapeName));
 	}
 
 	/// <summary>
